@@ -1,0 +1,76 @@
+using System;
+using System.IO;
+using Aspose.Words;
+using ConvertCore.OFCoreDefine;
+
+namespace convertCore
+{
+    class Word
+    {
+        public static OFCoreResultErrorCode Import(string filepath,string pwd,ref int totalPage, ref bool needPwd)
+        {
+            OFCoreResultErrorCode resultCode = OFCoreResultErrorCode.OF_CORE_RT_FAILED;
+            try
+            {
+                Document pdfDocument = null;
+                if (pwd.Length == 0)                
+                    pdfDocument = new Document(filepath);                
+                else 
+                {
+                    LoadOptions loadOptions = new LoadOptions();
+                    loadOptions.Password = pwd;
+                    pdfDocument = new Document(filepath,loadOptions);
+                }              
+                totalPage = pdfDocument.PageCount;
+
+                resultCode = OFCoreResultErrorCode.OF_CORE_RT_SUCC;
+            }
+            catch (Exception e)
+            {
+                Console.WriteLine(e.Message);
+                if (e.Message.Contains("正由另一进程使用"))
+                {
+                    resultCode = OFCoreResultErrorCode.OF_CORE_RT_TAKEUP;
+                }
+                else if ("Invalid password" ==  e.Message  ||  "The document password is incorrect." == e.Message)
+                {
+                    resultCode = OFCoreResultErrorCode.OF_CORE_RT_WRONGPWD;
+                }
+                else
+                {
+                    resultCode = OFCoreResultErrorCode.OF_CORE_RT_WRONGFORMAT;
+                }
+            }
+            return resultCode;
+        }
+
+        public static OFCoreResultErrorCode Convert2pdf(string filepath,string convertfilepath, int firstpage, int lastpage, string password)
+		  {
+            try
+            {
+                firstpage--;                   
+                Document pdfDocument = null;
+                if (password.Length == 0)                
+                   pdfDocument = new Document(filepath);
+                else {
+                    LoadOptions loadOptions = new LoadOptions();
+                    loadOptions.Password = password;
+                    pdfDocument = new Document(filepath,loadOptions);
+                }              
+                
+                Document target = pdfDocument.ExtractPages(firstpage, lastpage - firstpage);               
+                string ext = Path.GetExtension(convertfilepath);                
+                target.Save(convertfilepath, SaveFormat.Pdf);
+
+                return OFCoreResultErrorCode.OF_CORE_RT_SUCC;
+            }
+            catch (Exception e)
+            {
+                Console.WriteLine(e.Message);
+                return OFCoreResultErrorCode.OF_CORE_RT_FAILED;
+            }
+        }
+    }
+
+  
+}
