@@ -1,7 +1,7 @@
 using System;
 using Aspose.Slides;
 using Aspose.Slides.Export;
-using ConvertCore.OFCoreDefine;
+using static ConvertCore.OFCoreDefine;
 
 namespace convertCore
 {

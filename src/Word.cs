@@ -1,7 +1,7 @@
 using System;
 using System.IO;
 using Aspose.Words;
-using ConvertCore.OFCoreDefine;
+using static ConvertCore.OFCoreDefine;
 
 namespace convertCore
 {
