@@ -19,8 +19,6 @@ namespace convertCore
             bool excel = ext == ".xls" || ext == ".xlsx";
             bool word = ext == ".doc" || ext == ".docx";
             bool ppt = ext == ".ppt" || ext == ".pptx";
-            int firstpage = 0;
-            int lastpage = 0;
             if (args.Length >= 2 && args.Length <= 3 && args[0] == "import")
             {
                 string pwd = args.Length == 3 ? args[2] : "";
@@ -41,7 +39,7 @@ namespace convertCore
                 }
                 Console.WriteLine(output + " " + totalPage);
             }
-            else if (args.Length >= 5 && args.Length <= 6 && args[0] == "convert" && int.TryParse(args[3], out firstpage) && int.TryParse(args[4], out lastpage))
+            else if (args.Length >= 5 && args.Length <= 6 && args[0] == "convert" && int.TryParse(args[3], out int firstpage) && int.TryParse(args[4], out int lastpage))
             {
                 string password = args.Length == 6 ? args[5] : "";
                 output = OFCoreDefine.OFCoreResultErrorCode.OF_CORE_RT_WRONGFORMAT;
