@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using Aspose.Words;
 using static ConvertCore.OFCoreDefine;
 
@@ -59,7 +58,6 @@ namespace convertCore
                 }              
                 
                 Document target = pdfDocument.ExtractPages(firstpage, lastpage - firstpage);               
-                string ext = Path.GetExtension(convertfilepath);                
                 target.Save(convertfilepath, SaveFormat.Pdf);
 
                 return OFCoreResultErrorCode.OF_CORE_RT_SUCC;
