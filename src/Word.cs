@@ -11,16 +11,16 @@ namespace convertCore
             OFCoreResultErrorCode resultCode = OFCoreResultErrorCode.OF_CORE_RT_FAILED;
             try
             {
-                Document pdfDocument = null;
+                Document document = null;
                 if (pwd.Length == 0)                
-                    pdfDocument = new Document(filepath);                
+                    document = new Document(filepath);                
                 else 
                 {
                     LoadOptions loadOptions = new LoadOptions();
                     loadOptions.Password = pwd;
-                    pdfDocument = new Document(filepath,loadOptions);
+                    document = new Document(filepath,loadOptions);
                 }              
-                totalPage = pdfDocument.PageCount;
+                totalPage = document.PageCount;
 
                 resultCode = OFCoreResultErrorCode.OF_CORE_RT_SUCC;
             }
@@ -48,16 +48,16 @@ namespace convertCore
             try
             {
                 firstpage--;                   
-                Document pdfDocument = null;
+                Document document = null;
                 if (password.Length == 0)                
-                   pdfDocument = new Document(filepath);
+                   document = new Document(filepath);
                 else {
                     LoadOptions loadOptions = new LoadOptions();
                     loadOptions.Password = password;
-                    pdfDocument = new Document(filepath,loadOptions);
+                    document = new Document(filepath,loadOptions);
                 }              
                 
-                Document target = pdfDocument.ExtractPages(firstpage, lastpage - firstpage);               
+                Document target = document.ExtractPages(firstpage, lastpage - firstpage);               
                 target.Save(convertfilepath, SaveFormat.Pdf);
 
                 return OFCoreResultErrorCode.OF_CORE_RT_SUCC;
