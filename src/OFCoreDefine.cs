@@ -1,7 +1,3 @@
-using System.Drawing.Imaging;
-using System.Drawing.Drawing2D;
-
-
 namespace ConvertCore
 {
     class OFCoreDefine
